@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading.Tasks;
 using Fonty.Host;
 using Fonty.ViewModels;
 using Xamarin.Forms;
@@ -87,6 +88,74 @@ namespace Fonty.Tests
             Assert.All(model.Fonts, f => Assert.Equal("", f.Text));
             Assert.DoesNotContain("★", phone.Show());
             Assert.DoesNotContain("☆ ", phone.Show());
+        }
+
+        [Fact]
+        public async Task Tapping_a_card_copies_its_text()
+        {
+            var phone = new Phone();
+            phone.Show();
+            phone.Input("/tap 2");
+            Assert.DoesNotContain("Copied!", output.ToString());
+
+            phone.Input("Hi");
+            phone.Show();
+            phone.Input("/tap 2");
+
+            Assert.Equal("ⓗⓘ", await Xamarin.Essentials.Clipboard.GetTextAsync());
+            Assert.EndsWith(string.Join(Environment.NewLine, "[clipboard] ⓗⓘ", "[toast] Copied!", "[Analytics] Copied!", ""), output.ToString());
+        }
+
+        [Fact]
+        public void Star_keeps_a_style_among_the_favourites_and_takes_it_off_again()
+        {
+            var phone = new Phone();
+            phone.Input("ab");
+            phone.Show();
+            phone.Input("/star 2");
+
+            var shown = phone.Show();
+            Assert.Contains("Favorites" + Environment.NewLine + "  1. ★ ⓐⓑ", shown);
+            Assert.Contains("  3. ★ ⓐⓑ", shown);
+
+            phone.Input("/star 1");
+            shown = phone.Show();
+            Assert.Contains("You have no favorites!", shown);
+            Assert.Contains("  2. ☆ ⓐⓑ", shown);
+        }
+
+        [Fact]
+        public void Favourites_come_back_after_a_restart()
+        {
+            var first = new Phone();
+            first.Input("ab");
+            first.Show();
+            first.Input("/star 5");
+
+            var again = new Phone();
+            var model = Model(again);
+            var favorite = Assert.Single(model.FavoriteFonts);
+            Assert.Equal(model.Fonts[4].Id, favorite.Id);
+            Assert.Equal("", favorite.Text);
+            Assert.True(model.Fonts[4].Favorite);
+
+            again.Input("x");
+            Assert.Equal("𝔁", favorite.Text);
+        }
+
+        [Fact]
+        public void Scrolling_hides_the_keyboard_after_more_than_one_char()
+        {
+            var phone = new Phone();
+            var editor = phone.Page.FindByName<Editor>("TextEntry");
+            phone.Input("a");
+            phone.Input("/scroll");
+            Assert.True(editor.IsFocused);
+
+            phone.Input("ab");
+            phone.Input("/scroll");
+            Assert.False(editor.IsFocused);
+            Assert.EndsWith("[keyboard hidden]" + Environment.NewLine, output.ToString());
         }
     }
 }
