@@ -26,7 +26,7 @@ namespace Fonty.Models
 
 
         /// <summary>
-        /// Letters map to their first position here. For example, 'o' maps to 12, not to its later
+        /// Letters map to their first position here. For example, 'o' maps to 10, not to its later
         /// occurrences.
         /// </summary>
         private string Quick = "thequickbrownfoxjumpsoverthelazydog";
